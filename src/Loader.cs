@@ -6,7 +6,7 @@ public class Loader : MonoBehaviour
 {
     IEnumerator Start()
     {
-        AsyncOperation asyncLoad = Application.LoadLevelAsync("MainMenu");
+        AsyncOperation asyncLoad = Application.LoadLevelAsync("MainScene");
         yield return asyncLoad;
 
         Debug.Log("Loading complete");

@@ -1,0 +1,44 @@
+// The start: a console host for the game on the stand-in engine. It puts the boot scene's Loader in
+// place, then runs frames and reads commands, one a line, until quit or the end of the input:
+// click NAME, key NAME (a KeyCode), swipe up|down, wait SECONDS, show.
+using System;
+using System.Globalization;
+using UnityEngine;
+using UnityEngine.UI;
+
+bool quit = false;
+Application.quitting += () => quit = true;
+new GameObject("Loader").AddComponent<Loader>();
+Engine.Run(0.1f);
+string line;
+while (!quit && (line = Console.ReadLine()) != null)
+{
+    string[] words = line.Trim().Split(' ', 2);
+    string arg = words.Length > 1 ? words[1] : "";
+    switch (words[0])
+    {
+        case "click":
+            if (GameObject.Find(arg)?.GetComponent<Button>()?.Press() != true) Console.WriteLine("no active button " + arg);
+            break;
+        case "key":
+            Input.PressKey(Enum.Parse<KeyCode>(arg));
+            break;
+        case "swipe":
+            Engine.Swipe(new Vector2(960, 540), new Vector2(960, arg == "up" ? 740 : 340));
+            break;
+        case "wait":
+            Engine.Run(float.Parse(arg, CultureInfo.InvariantCulture));
+            break;
+        case "show":
+            foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>()) Console.WriteLine(text.gameObject.name + ": " + text.text);
+            foreach (Player player in UnityEngine.Object.FindObjectsOfType<Player>()) Console.WriteLine("Player at " + player.transform.position);
+            break;
+        case "quit":
+            quit = true;
+            break;
+        default:
+            Console.WriteLine("commands: click NAME, key NAME, swipe up|down, wait SECONDS, show, quit");
+            break;
+    }
+    Engine.Frame();
+}

@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts the game in a fresh data folder, as a new launch would, and drives it.</summary>
+static class Host
+{
+    public static void Launch(PlayerStats saved = null)
+    {
+        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "runner-tests", Guid.NewGuid().ToString()));
+        if (saved != null) FileManager.SavePlayerStats(saved);
+        Time.timeScale = 1;
+        GameManager.started = GameManager.isLevelPassed = Player.controlsEnabled = false;
+        Player.isAlive = true;
+        UnityEngine.Random.InitState(7);
+        new GameObject("Loader").AddComponent<Loader>();
+        Engine.Run(0.05f);
+    }
+
+    public static void Click(string button)
+    {
+        Assert.True(GameObject.Find(button).GetComponent<Button>().Press(), button + " is not active");
+        Engine.Frame();
+    }
+
+    public static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
+    public static PlayerStats Saved => FileManager.GetPlayerStatsFromFile();
+    public static Player Player => UnityEngine.Object.FindObjectOfType<Player>();
+}
