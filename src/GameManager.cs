@@ -137,8 +137,7 @@ public class GameManager : MonoBehaviour {
         }
         stats = FileManager.GetPlayerStatsFromFile();
         ResourceRequest rq = Resources.LoadAsync<GameObject>("Player" + stats.currentSkin.ToString());
-        Instantiate(rq.asset as GameObject, spawnPoint);
-        player = FindObjectOfType<Player>();
+        player = Instantiate(rq.asset as GameObject, spawnPoint).GetComponent<Player>();
     }
 	
 	// Update is called once per frame

@@ -38,7 +38,7 @@ public static class MainScene
 
     static Button Button(string name, Transform parent, UnityAction click, string key = null)
     {
-        Button button = Label(name, parent, key).gameObject.AddComponent<Button>();
+        Button button = (key == null ? Make(name, parent) : Label(name, parent, key).gameObject).AddComponent<Button>();
         if (click != null) button.onClick.AddListener(click);
         return button;
     }

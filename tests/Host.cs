@@ -28,6 +28,22 @@ static class Host
         Engine.Frame();
     }
 
+    public static string Output(Action act)
+    {
+        var log = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(log);
+        try
+        {
+            act();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return log.ToString();
+    }
+
     public static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
     public static PlayerStats Saved => FileManager.GetPlayerStatsFromFile();
     public static Player Player => UnityEngine.Object.FindObjectOfType<Player>();

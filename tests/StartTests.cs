@@ -76,18 +76,7 @@ public class StartTests
     {
         Host.Launch();
         LocalizationParser parser = UnityEngine.Object.FindObjectOfType<LocalizationParser>();
-        var log = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(log);
-        try
-        {
-            Assert.Null(parser.GetData("noSuchKey"));
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        Assert.Contains("Key not found!", log.ToString());
+        Assert.Contains("Key not found!", Host.Output(() => Assert.Null(parser.GetData("noSuchKey"))));
 
         var go = new GameObject("Parser");
         go.SetActive(false);

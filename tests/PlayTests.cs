@@ -1,0 +1,175 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class PlayTests
+{
+    static Player Run(int level = 1)
+    {
+        Host.Launch(new PlayerStats { currentLevel = level, isFirstTime = false });
+        Host.Click("PlayButton");
+        return Host.Player;
+    }
+
+    static void Touch(Component thing, Player player)
+    {
+        thing.transform.position = player.transform.position;
+        Engine.Run(0.1f);
+    }
+
+    [Fact]
+    public void FirstPlayShowsTheTutorialThenTheRunStartsWithTheCameraAndMusic()
+    {
+        Host.Launch();
+        Host.Click("PlayButton");
+        Assert.NotNull(GameObject.Find("Tutorial1"));
+        Assert.Equal(0, Time.timeScale);
+        Host.Click("NextTutorialButton");
+        Engine.Run(0.5f);
+        Assert.NotNull(GameObject.Find("Tutorial2"));
+        Assert.NotNull(GameObject.Find("Explosion(Clone)"));
+        Host.Click("SkipTutorialButton");
+        Engine.Run(1);
+        Assert.Null(GameObject.Find("TutorialPanel"));
+        Assert.True(Host.Player.transform.position.x > 4);
+        Assert.Equal(Host.Player.transform.position.x, Camera.main.transform.position.x);
+        Assert.Equal(0.15f, GameObject.Find("BackgroundAudio").GetComponent<AudioSource>().volume, 3);
+        Assert.False(Host.Saved.isFirstTime);
+    }
+
+    [Fact]
+    public void LaterPlayStartsAtOnceAndSpeedRisesEveryFifteenSecondsUpToEighteen()
+    {
+        Player player = Run();
+        Assert.Null(GameObject.Find("TutorialPanel"));
+        Assert.True(GameManager.started && Player.controlsEnabled && Time.timeScale == 1);
+        player.invincible = true;
+        Engine.Run(15.2f);
+        Assert.Equal(6, player.speed);
+        player.speed = 18;
+        Engine.Run(15.2f);
+        Assert.Equal(18, player.speed);
+    }
+
+    [Fact]
+    public void SpaceJumpsOnceFromTheGroundAndControlSlidesAndPullsDown()
+    {
+        Player player = Run();
+        Engine.Run(0.2f);
+        Input.PressKey(KeyCode.Space);
+        Engine.Frame();
+        Input.PressKey(KeyCode.Space);
+        Engine.Run(0.2f);
+        Rigidbody2D body = player.GetComponent<Rigidbody2D>();
+        Assert.InRange(body.velocity.y, 1, player.jumpSpeed / body.mass);
+        Assert.True(player.transform.position.y > GameManager.floorYPos + 1);
+        float rising = body.velocity.y;
+        Input.PressKey(KeyCode.LeftControl);
+        Engine.Run(0.05f);
+        Assert.True(body.velocity.y < rising - 10);
+    }
+
+    [Fact]
+    public void SwipesJumpAndSlideButNotFromTheTopRightCorner()
+    {
+        Player player = Run();
+        Engine.Run(0.2f);
+        Engine.Swipe(new Vector2(1800, 900), new Vector2(1800, 1000));
+        Engine.Run(0.2f);
+        Assert.Equal(GameManager.floorYPos, player.transform.position.y, 2);
+        Engine.Swipe(new Vector2(500, 500), new Vector2(500, 700));
+        Engine.Run(0.2f);
+        Assert.True(player.transform.position.y > GameManager.floorYPos + 1);
+        float rising = player.GetComponent<Rigidbody2D>().velocity.y;
+        Engine.Swipe(new Vector2(500, 700), new Vector2(500, 500));
+        Assert.True(player.GetComponent<Rigidbody2D>().velocity.y < rising - 10);
+    }
+
+    [Fact]
+    public void ShadowWidthFollowsRunJumpAndSlide()
+    {
+        Player player = Run();
+        Transform shadow = GameObject.Find("PlayerShadow").transform;
+        Engine.Run(0.2f);
+        float run = shadow.localScale.x;
+        Assert.Equal(1.25f, run, 2);
+        Input.PressKey(KeyCode.Space);
+        Engine.Run(0.1f);
+        float jump = shadow.localScale.x;
+        Assert.True(jump > run);
+        Engine.Run(1.5f);
+        Input.PressKey(KeyCode.LeftControl);
+        Engine.Run(0.1f);
+        Assert.True(shadow.localScale.x > jump);
+        Assert.Equal(player.transform.position.x, shadow.position.x, 1);
+    }
+
+    [Fact]
+    public void WorldAppearsAheadAndIsRecycledBehind()
+    {
+        Player player = Run();
+        player.invincible = true;
+        Assert.Equal("Background1", GameObject.Find("Background").GetComponent<SpriteRenderer>().sprite.name);
+        Engine.Run(12);
+        float ahead = GameObject.Find("GenerationPoint").transform.position.x, behind = GameObject.Find("DestructionPoint").transform.position.x;
+        Assert.Contains(Object.FindObjectsOfType<Platform>(), p => p.gameObject.name == "Floor1(Clone)" && p.transform.position.x > ahead - 2);
+        Assert.All(Object.FindObjectsOfType<Platform>(), p => Assert.True(p.transform.position.x >= behind));
+        Assert.Contains(Object.FindObjectsOfType<Star>(), s => s.transform.position.x > player.transform.position.x);
+        Assert.Contains(Object.FindObjectsOfType<Enemy>(), e => e.transform.position.x > player.transform.position.x);
+        Assert.Contains(Object.FindObjectsOfType<Bonus>(), b => b.transform.position.x > player.transform.position.x);
+        Assert.Contains(Object.FindObjectsOfType<Cloud>(), c => c.transform.position.x > player.transform.position.x);
+
+        PlatformGenerator platforms = Object.FindObjectOfType<PlatformGenerator>();
+        LevelGenerator level = Object.FindObjectOfType<LevelGenerator>();
+        platforms.UpdateFloor(level.floorList[4].transform);
+        Assert.Equal(level.floorList[4], platforms.GetComponent<ObjectPooler>().pooledObject);
+    }
+
+    [Fact]
+    public void StarsCountTowardTheGoalAndTheGoalPassesTheLevel()
+    {
+        Player player = Run();
+        player.invincible = true;
+        Engine.Run(5);
+        Star[] stars = Object.FindObjectsOfType<Star>();
+        Touch(stars[0], player);
+        Assert.Equal("1 / 10", Host.Text("StarText"));
+        Assert.Equal(1, Host.Saved.stars);
+        Assert.Equal(1, Object.FindObjectOfType<GameManager>().currentStars);
+        player.starCount = 9;
+        Touch(stars[1], player);
+        Assert.True(GameManager.isLevelPassed);
+        Assert.Equal(2, Host.Saved.currentLevel);
+    }
+
+    [Fact]
+    public void TimeBarFillsAndTheLevelPassesAfterTheGoalsSeconds()
+    {
+        Player player = Run(2);
+        player.invincible = true;
+        Engine.Run(12.5f);
+        Assert.Equal(0.5f, GameObject.Find("TimeToPassLevel").GetComponent<UnityEngine.UI.Image>().fillAmount, 1);
+        Engine.Run(12);
+        Assert.False(GameManager.isLevelPassed);
+        Engine.Run(0.6f);
+        Assert.True(GameManager.isLevelPassed);
+        Assert.Equal(3, Host.Saved.currentLevel);
+    }
+
+    [Fact]
+    public void BonusSpeedsUpAndProtectsUntilItEndsAndBrokenObstaclesCount()
+    {
+        Player player = Run(3);
+        Engine.Run(2.5f);
+        Touch(Object.FindObjectOfType<Bonus>(), player);
+        Assert.Equal((8f, true, 1, 1), (player.speed, player.invincible, Host.Saved.sauces, Object.FindObjectOfType<GameManager>().currentSauces));
+        Enemy enemy = Object.FindObjectOfType<Enemy>();
+        Touch(enemy, player);
+        Assert.False(enemy.gameObject.activeSelf);
+        Assert.NotNull(GameObject.Find("Explosion(Clone)"));
+        Assert.Equal("1 / 2", Host.Text("BrokenObstaclesText"));
+        Assert.True(Player.isAlive);
+        Engine.Run(6.2f);
+        Assert.Equal((5f, false), (player.speed, player.invincible));
+    }
+}
