@@ -42,6 +42,18 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         RequestRewardBasedVideo();
     }
 
+    // RewardBasedVideoAd.Instance outlives the scene: a reloaded scene's handlers replace these
+    void OnDestroy()
+    {
+        rewardBasedVideo.OnAdLoaded -= HandleRewardBasedVideoLoaded;
+        rewardBasedVideo.OnAdFailedToLoad -= HandleRewardBasedVideoFailedToLoad;
+        rewardBasedVideo.OnAdOpening -= HandleRewardBasedVideoOpened;
+        rewardBasedVideo.OnAdStarted -= HandleRewardBasedVideoStarted;
+        rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+        rewardBasedVideo.OnAdClosed -= HandleRewardBasedVideoClosed;
+        rewardBasedVideo.OnAdLeavingApplication -= HandleRewardBasedVideoLeftApplication;
+    }
+
     // Update is called once per frame
     void Update()
     {

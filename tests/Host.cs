@@ -12,6 +12,8 @@ static class Host
 {
     public static void Launch(PlayerStats saved = null)
     {
+        foreach (Component c in UnityEngine.Object.FindObjectsOfType<Component>()) UnityEngine.Object.Destroy(c.gameObject);
+        Engine.Frame();
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "runner-tests", Guid.NewGuid().ToString()));
         if (saved != null) FileManager.SavePlayerStats(saved);
         Time.timeScale = 1;
