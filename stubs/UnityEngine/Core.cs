@@ -291,13 +291,15 @@ namespace UnityEngine
                     if (!b.destroyed && b.isActiveAndEnabled && when(b)) Call(b, message);
         }
 
+        internal static void RunStarts() => ForEachBehaviour("Start", b => b.awoken && !b.started && (b.started = true));
+
         /// <summary>Host: runs one frame of 1/60 s.</summary>
         public static void Frame()
         {
             Time.frameCount++;
             Time.unscaledTime += Time.unscaledDeltaTime;
             Time.time += Time.deltaTime;
-            ForEachBehaviour("Start", b => b.awoken && !b.started && (b.started = true));
+            RunStarts();
             for (fixedTime += Time.deltaTime; fixedTime >= Time.fixedDeltaTime; fixedTime -= Time.fixedDeltaTime)
             {
                 inFixedUpdate = true;

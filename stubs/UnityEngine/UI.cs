@@ -34,11 +34,20 @@ namespace UnityEngine.UI
         public bool interactable = true;
         public UnityEvent onClick = new UnityEvent();
 
-        /// <summary>Host: a click, which a hidden or non-interactable button ignores.</summary>
+        /// <summary>Host: a click, which comes, as input does, after the frame's pending Starts; a hidden
+        /// or non-interactable button ignores it, and an exception in a listener is logged.</summary>
         public bool Press()
         {
+            Engine.RunStarts();
             if (!interactable || !isActiveAndEnabled) return false;
-            onClick.Invoke();
+            try
+            {
+                onClick.Invoke();
+            }
+            catch (System.Exception e)
+            {
+                Debug.LogError(e);
+            }
             return true;
         }
     }
