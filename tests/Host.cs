@@ -24,6 +24,19 @@ static class Host
         Engine.Run(0.05f);
     }
 
+    public static Player Run(int level = 1, int deathCount = 0)
+    {
+        Launch(new PlayerStats { currentLevel = level, isFirstTime = false, deathCount = deathCount });
+        Click("PlayButton");
+        return Player;
+    }
+
+    public static void Touch(Component thing, Player player)
+    {
+        thing.transform.position = player.transform.position;
+        Engine.Run(0.1f);
+    }
+
     public static void Click(string button)
     {
         Assert.True(GameObject.Find(button).GetComponent<Button>().Press(), button + " is not active");

@@ -3,28 +3,15 @@ using Xunit;
 
 public class LevelEndTests
 {
-    static Player Run(int level, int deathCount = 0)
-    {
-        Host.Launch(new PlayerStats { currentLevel = level, isFirstTime = false, deathCount = deathCount });
-        Host.Click("PlayButton");
-        return Host.Player;
-    }
-
-    static void Touch(Component thing, Player player)
-    {
-        thing.transform.position = player.transform.position;
-        Engine.Run(0.1f);
-    }
-
     [Fact]
     public void ObstacleKillsOnceThenTheDeathMenuShowsTheRunsCoins()
     {
-        Player player = Run(1);
+        Player player = Host.Run(1);
         GameManager game = Object.FindObjectOfType<GameManager>();
         game.currentStars = 3;
         game.currentSauces = 1;
         Engine.Run(2.5f);
-        string log = Host.Output(() => Touch(Object.FindObjectOfType<Enemy>(), player));
+        string log = Host.Output(() => Host.Touch(Object.FindObjectOfType<Enemy>(), player));
         Assert.Contains("[Analytics stand-in] level_failed level=1", log);
         Assert.False(Player.isAlive);
         Assert.NotNull(GameObject.Find("knife1(Clone)"));
@@ -42,7 +29,7 @@ public class LevelEndTests
     [Fact]
     public void FallOnTheFourthDeathShowsAnInterstitialAndResetsTheCount()
     {
-        Player player = Run(1, deathCount: 3);
+        Player player = Host.Run(1, deathCount: 3);
         Engine.Run(0.5f);
         player.transform.position = new Vector3(player.transform.position.x, -11, 0);
         string log = Host.Output(() => Engine.Run(0.1f));
@@ -58,11 +45,11 @@ public class LevelEndTests
     [Fact]
     public void PassedLevelShowsTheNextGoalAndNextLevelStartsItAtOnce()
     {
-        Player player = Run(7);
+        Player player = Host.Run(7);
         player.invincible = true;
         Engine.Run(5);
         player.starCount = 18;
-        string log = Host.Output(() => Touch(Object.FindObjectOfType<Star>(), player));
+        string log = Host.Output(() => Host.Touch(Object.FindObjectOfType<Star>(), player));
         Assert.Contains("[Analytics stand-in] level_passed level=7", log);
         Assert.NotNull(GameObject.Find("WinLevelText"));
         Assert.Equal((8, 2), (Host.Saved.currentLevel, Host.Saved.passingLevelCondition));
@@ -84,7 +71,7 @@ public class LevelEndTests
     [InlineData(99, "You have passed the whole game!", 1)]
     public void EachGoalLeadsToTheNextAndLevelNinetyNineWraps(int level, string menu, int next)
     {
-        Run(level);
+        Host.Run(level);
         Object.FindObjectOfType<GameManager>().EndLevel();
         Engine.Run(2.1f);
         Assert.Equal(menu, Host.Text(level == 99 ? "MenuText" : "NextLevelConditionsText"));

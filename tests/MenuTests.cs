@@ -6,8 +6,7 @@ public class MenuTests
     [Fact]
     public void PauseStopsTimeAndSoundAndResumeGoesOn()
     {
-        Host.Launch(new PlayerStats { isFirstTime = false });
-        Host.Click("PlayButton");
+        Host.Run();
         Engine.Run(0.5f);
         Host.Click("MenuButton");
         Assert.Equal(("Menu", 0f, true), (Host.Text("MenuText"), Time.timeScale, AudioListener.pause));
@@ -27,8 +26,7 @@ public class MenuTests
     [InlineData("HomeButton")]
     public void RetryAndHomeReloadToTheMainMenu(string button)
     {
-        Host.Launch(new PlayerStats { currentLevel = 4, isFirstTime = false });
-        Host.Click("PlayButton");
+        Host.Run(4);
         Engine.Run(0.5f);
         if (button == "RetryButton") Host.Player.transform.position = new Vector3(0, -11, 0);
         else Host.Click("MenuButton");

@@ -4,19 +4,6 @@ using Xunit;
 
 public class PlayTests
 {
-    static Player Run(int level = 1)
-    {
-        Host.Launch(new PlayerStats { currentLevel = level, isFirstTime = false });
-        Host.Click("PlayButton");
-        return Host.Player;
-    }
-
-    static void Touch(Component thing, Player player)
-    {
-        thing.transform.position = player.transform.position;
-        Engine.Run(0.1f);
-    }
-
     [Fact]
     public void FirstPlayShowsTheTutorialThenTheRunStartsWithTheCameraAndMusic()
     {
@@ -40,7 +27,7 @@ public class PlayTests
     [Fact]
     public void LaterPlayStartsAtOnceAndSpeedRisesEveryFifteenSecondsUpToEighteen()
     {
-        Player player = Run();
+        Player player = Host.Run();
         Assert.Null(GameObject.Find("TutorialPanel"));
         Assert.True(GameManager.started && Player.controlsEnabled && Time.timeScale == 1);
         player.invincible = true;
@@ -54,7 +41,7 @@ public class PlayTests
     [Fact]
     public void SpaceJumpsOnceFromTheGroundAndControlSlidesAndPullsDown()
     {
-        Player player = Run();
+        Player player = Host.Run();
         Engine.Run(0.2f);
         Input.PressKey(KeyCode.Space);
         Engine.Frame();
@@ -72,7 +59,7 @@ public class PlayTests
     [Fact]
     public void SwipesJumpAndSlideButNotFromTheTopRightCorner()
     {
-        Player player = Run();
+        Player player = Host.Run();
         Engine.Run(0.2f);
         Engine.Swipe(new Vector2(1800, 900), new Vector2(1800, 1000));
         Engine.Run(0.2f);
@@ -88,7 +75,7 @@ public class PlayTests
     [Fact]
     public void ShadowWidthFollowsRunJumpAndSlide()
     {
-        Player player = Run();
+        Player player = Host.Run();
         Transform shadow = GameObject.Find("PlayerShadow").transform;
         Engine.Run(0.2f);
         float run = shadow.localScale.x;
@@ -107,7 +94,7 @@ public class PlayTests
     [Fact]
     public void WorldAppearsAheadAndIsRecycledBehind()
     {
-        Player player = Run();
+        Player player = Host.Run();
         player.invincible = true;
         Assert.Equal("Background1", GameObject.Find("Background").GetComponent<SpriteRenderer>().sprite.name);
         Engine.Run(12);
@@ -128,16 +115,16 @@ public class PlayTests
     [Fact]
     public void StarsCountTowardTheGoalAndTheGoalPassesTheLevel()
     {
-        Player player = Run();
+        Player player = Host.Run();
         player.invincible = true;
         Engine.Run(5);
         Star[] stars = Object.FindObjectsOfType<Star>();
-        Touch(stars[0], player);
+        Host.Touch(stars[0], player);
         Assert.Equal("1 / 10", Host.Text("StarText"));
         Assert.Equal(1, Host.Saved.stars);
         Assert.Equal(1, Object.FindObjectOfType<GameManager>().currentStars);
         player.starCount = 9;
-        Touch(stars[1], player);
+        Host.Touch(stars[1], player);
         Assert.True(GameManager.isLevelPassed);
         Assert.Equal(2, Host.Saved.currentLevel);
     }
@@ -145,7 +132,7 @@ public class PlayTests
     [Fact]
     public void TimeBarFillsAndTheLevelPassesAfterTheGoalsSeconds()
     {
-        Player player = Run(2);
+        Player player = Host.Run(2);
         player.invincible = true;
         Engine.Run(12.5f);
         Assert.Equal(0.5f, GameObject.Find("TimeToPassLevel").GetComponent<UnityEngine.UI.Image>().fillAmount, 1);
@@ -159,12 +146,12 @@ public class PlayTests
     [Fact]
     public void BonusSpeedsUpAndProtectsUntilItEndsAndBrokenObstaclesCount()
     {
-        Player player = Run(3);
+        Player player = Host.Run(3);
         Engine.Run(2.5f);
-        Touch(Object.FindObjectOfType<Bonus>(), player);
+        Host.Touch(Object.FindObjectOfType<Bonus>(), player);
         Assert.Equal((8f, true, 1, 1), (player.speed, player.invincible, Host.Saved.sauces, Object.FindObjectOfType<GameManager>().currentSauces));
         Enemy enemy = Object.FindObjectOfType<Enemy>();
-        Touch(enemy, player);
+        Host.Touch(enemy, player);
         Assert.False(enemy.gameObject.activeSelf);
         Assert.NotNull(GameObject.Find("Explosion(Clone)"));
         Assert.Equal("1 / 2", Host.Text("BrokenObstaclesText"));

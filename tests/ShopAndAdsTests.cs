@@ -108,8 +108,7 @@ public class ShopAndAdsTests
     [Fact]
     public void OrthographicBoundsAreTheCamerasView()
     {
-        Host.Launch(new PlayerStats { isFirstTime = false });
-        Host.Click("PlayButton");
+        Host.Run();
         Engine.Run(1);
         Bounds view = EnemyGenerator.OrthographicBounds();
         Assert.Equal(Host.Player.transform.position.x, view.center.x, 3);

@@ -1,7 +1,6 @@
 // Stand-in for the Google Mobile Ads SDK types that src/ uses and lacks (not the real SDK): no
 // network, nothing paid. A load succeeds at once; a shown ad opens, plays to its end and closes.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -35,55 +34,50 @@ namespace GoogleMobileAds.Api
 
     public class BannerView { }
 
-    public class InterstitialAd
+    /// <summary>What both kinds of full-screen ad share here.</summary>
+    public abstract class FullScreenAd
     {
         bool loaded;
         public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed, OnAdLeavingApplication;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
-        public InterstitialAd(string adUnitId) { }
+        public bool IsLoaded() => loaded;
 
-        public void LoadAd(AdRequest request)
+        protected void Load()
         {
             loaded = true;
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
 
-        public bool IsLoaded() => loaded;
-
-        public void Show()
+        protected void Play(string kind, Action playing)
         {
             loaded = false;
-            Debug.Log("[Google Mobile Ads stand-in] interstitial shown");
+            Debug.Log("[Google Mobile Ads stand-in] " + kind + " shown");
             OnAdOpening?.Invoke(this, EventArgs.Empty);
+            playing();
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
     }
 
-    public class RewardBasedVideoAd
+    public class InterstitialAd : FullScreenAd
     {
-        bool loaded;
+        public InterstitialAd(string adUnitId) { }
+        public void LoadAd(AdRequest request) => Load();
+        public void Show() => Play("interstitial", () => { });
+    }
+
+    public class RewardBasedVideoAd : FullScreenAd
+    {
         public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
-        public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdStarted, OnAdClosed, OnAdLeavingApplication;
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+        public event EventHandler<EventArgs> OnAdStarted;
         public event EventHandler<Reward> OnAdRewarded;
 
-        public void LoadAd(AdRequest request, string adUnitId)
-        {
-            loaded = true;
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
-        }
+        public void LoadAd(AdRequest request, string adUnitId) => Load();
 
-        public bool IsLoaded() => loaded;
-
-        public void Show()
+        public void Show() => Play("rewarded video", () =>
         {
-            loaded = false;
-            Debug.Log("[Google Mobile Ads stand-in] rewarded video shown");
-            OnAdOpening?.Invoke(this, EventArgs.Empty);
             OnAdStarted?.Invoke(this, EventArgs.Empty);
             OnAdRewarded?.Invoke(this, new Reward { Type = "coins", Amount = 1 });
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
-        }
+        });
     }
 }
