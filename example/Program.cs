@@ -20,14 +20,14 @@ while (!quit && (line = Console.ReadLine()) != null)
         case "click":
             if (GameObject.Find(arg)?.GetComponent<Button>()?.Press() != true) Console.WriteLine("no active button " + arg);
             break;
-        case "key":
-            Input.PressKey(Enum.Parse<KeyCode>(arg));
+        case "key" when Enum.TryParse(arg, out KeyCode key):
+            Input.PressKey(key);
             break;
         case "swipe":
             Engine.Swipe(new Vector2(960, 540), new Vector2(960, arg == "up" ? 740 : 340));
             break;
-        case "wait":
-            Engine.Run(float.Parse(arg, CultureInfo.InvariantCulture));
+        case "wait" when float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
+            Engine.Run(seconds);
             break;
         case "show":
             foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>()) Console.WriteLine(text.gameObject.name + ": " + text.text);
@@ -37,7 +37,7 @@ while (!quit && (line = Console.ReadLine()) != null)
             quit = true;
             break;
         default:
-            Console.WriteLine("commands: click NAME, key NAME, swipe up|down, wait SECONDS, show, quit");
+            Console.WriteLine("commands: click NAME, key Space|LeftControl, swipe up|down, wait SECONDS, show, quit");
             break;
     }
     Engine.Frame();

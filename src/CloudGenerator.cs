@@ -25,6 +25,7 @@ public class CloudGenerator : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        if (!player) player = FindObjectOfType<Player>(); // a skin change replaces the player
         if (player.transform.position.x - previousPlayerPosX > cloudDistance)
         {
             CreateCloud(generationPoint.position.x + 3);

@@ -25,6 +25,7 @@ public class PlayerShadow : MonoBehaviour
     void Update()
     {
 
+        if (target == null) target = FindObjectOfType<Player>()?.transform; // a skin change replaces the player
         if (target != null) transform.position = new Vector3(target.position.x, transform.position.y, transform.position.z);
 
         // The start of the Lerp is the scale at the last size call; with t = deltaTime*25 (about

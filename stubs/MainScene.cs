@@ -62,6 +62,14 @@ public static class MainScene
         return go;
     }
 
+    static GameObject Pool(string name, GameObject prefab, int amount)
+    {
+        ObjectPooler pool = Make(name).AddComponent<ObjectPooler>();
+        pool.pooledObject = prefab;
+        pool.pooledAmount = amount;
+        return pool.gameObject;
+    }
+
     public static void Build()
     {
         MenuManager menu = null;
@@ -157,15 +165,9 @@ public static class MainScene
         platforms.AddComponent<PlatformGenerator>().floorElement = floors[0].transform;
         platforms.AddComponent<ObjectPooler>().pooledAmount = 10;
 
-        foreach (var (name, prefab, amount) in new[] { ("StarGenerator", star, 5), ("BonusGenerator", bonus, 1), ("CloudGenerator", cloud, 3) })
-        {
-            ObjectPooler pool = Make(name).AddComponent<ObjectPooler>();
-            pool.pooledObject = prefab;
-            pool.pooledAmount = amount;
-        }
-        GameObject.Find("StarGenerator").AddComponent<StarGenerator>();
-        GameObject.Find("BonusGenerator").AddComponent<BonusGenerator>();
-        GameObject.Find("CloudGenerator").AddComponent<CloudGenerator>();
+        Pool("StarGenerator", star, 5).AddComponent<StarGenerator>();
+        Pool("BonusGenerator", bonus, 1).AddComponent<BonusGenerator>();
+        Pool("CloudGenerator", cloud, 3).AddComponent<CloudGenerator>();
 
         GameObject enemyGenerator = Make("EnemyGenerator");
         enemyGenerator.AddComponent<EnemyPooler>().pooledObjects = enemies;

@@ -12,6 +12,7 @@ static class Host
 {
     public static void Launch(PlayerStats saved = null)
     {
+        // The last launch's scene ends first, in its own data folder, so that nothing of it writes into the next.
         foreach (Component c in UnityEngine.Object.FindObjectsOfType<Component>()) UnityEngine.Object.Destroy(c.gameObject);
         Engine.Frame();
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "runner-tests", Guid.NewGuid().ToString()));

@@ -49,8 +49,7 @@ public class MenuTests
         Assert.Equal(0, sounds.volume);
         Assert.Equal(0, GameObject.Find("MenuManager").GetComponent<MenuManager>().audioSource.volume);
         int played = sounds.played.Count;
-        Host.Click("OnSkinsPanelButton");
-        Host.Click("BackButton");
+        Host.Click("RateButton");
         Assert.Equal(played, sounds.played.Count);
 
         Host.Launch(Host.Saved);

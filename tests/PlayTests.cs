@@ -21,6 +21,7 @@ public class PlayTests
         Assert.True(Host.Player.transform.position.x > 4);
         Assert.Equal(Host.Player.transform.position.x, Camera.main.transform.position.x);
         Assert.Equal(0.15f, GameObject.Find("BackgroundAudio").GetComponent<AudioSource>().volume, 3);
+        Assert.False(AudioListener.pause);
         Assert.False(Host.Saved.isFirstTime);
     }
 
@@ -73,34 +74,42 @@ public class PlayTests
     }
 
     [Fact]
-    public void ShadowWidthFollowsRunJumpAndSlide()
+    public void ShadowWidthFollowsRunJumpSlideAndSpeedRun()
     {
         Player player = Host.Run();
         Transform shadow = GameObject.Find("PlayerShadow").transform;
         Engine.Run(0.2f);
-        float run = shadow.localScale.x;
-        Assert.Equal(1.25f, run, 2);
+        Assert.Equal(1.25f, shadow.localScale.x, 2);
         Input.PressKey(KeyCode.Space);
         Engine.Run(0.1f);
         float jump = shadow.localScale.x;
-        Assert.True(jump > run);
+        Assert.Equal(1.25f + (4 - 1.25f) * 25 / 60, jump, 2);
         Engine.Run(1.5f);
+        float run = shadow.localScale.x;
+        Assert.Equal(jump + (3 - jump) * 25 / 60, run, 2);
         Input.PressKey(KeyCode.LeftControl);
         Engine.Run(0.1f);
-        Assert.True(shadow.localScale.x > jump);
+        Assert.Equal(run + (6 - run) * 25 / 60, shadow.localScale.x, 2);
+        Engine.Run(1);
+        run = shadow.localScale.x;
+        Host.Touch(Object.FindObjectOfType<Bonus>(), player);
+        Assert.Equal(run + (4 - run) * 25 / 60, shadow.localScale.x, 2);
         Assert.Equal(player.transform.position.x, shadow.position.x, 1);
     }
 
     [Fact]
     public void WorldAppearsAheadAndIsRecycledBehind()
     {
-        Player player = Host.Run();
+        Player player = Host.Run(5);
         player.invincible = true;
-        Assert.Equal("Background1", GameObject.Find("Background").GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("Background5", GameObject.Find("Background").GetComponent<SpriteRenderer>().sprite.name);
         Engine.Run(12);
         float ahead = GameObject.Find("GenerationPoint").transform.position.x, behind = GameObject.Find("DestructionPoint").transform.position.x;
-        Assert.Contains(Object.FindObjectsOfType<Platform>(), p => p.gameObject.name == "Floor1(Clone)" && p.transform.position.x > ahead - 2);
-        Assert.All(Object.FindObjectsOfType<Platform>(), p => Assert.True(p.transform.position.x >= behind));
+        Assert.Contains(Object.FindObjectsOfType<Platform>(), p => p.gameObject.name == "Floor5(Clone)" && p.transform.position.x > ahead - 2);
+        Assert.All(Object.FindObjectsOfType<Platform>(), p => Assert.Equal("Floor5(Clone)", p.gameObject.name));
+        Component[] world = Object.FindObjectsOfType<Platform>().Concat<Component>(Object.FindObjectsOfType<Star>())
+            .Concat(Object.FindObjectsOfType<Enemy>()).Concat(Object.FindObjectsOfType<Bonus>()).Concat(Object.FindObjectsOfType<Cloud>()).ToArray();
+        Assert.All(world, thing => Assert.True(thing.transform.position.x >= behind - 1));
         Assert.Contains(Object.FindObjectsOfType<Star>(), s => s.transform.position.x > player.transform.position.x);
         Assert.Contains(Object.FindObjectsOfType<Enemy>(), e => e.transform.position.x > player.transform.position.x);
         Assert.Contains(Object.FindObjectsOfType<Bonus>(), b => b.transform.position.x > player.transform.position.x);
@@ -108,8 +117,8 @@ public class PlayTests
 
         PlatformGenerator platforms = Object.FindObjectOfType<PlatformGenerator>();
         LevelGenerator level = Object.FindObjectOfType<LevelGenerator>();
-        platforms.UpdateFloor(level.floorList[4].transform);
-        Assert.Equal(level.floorList[4], platforms.GetComponent<ObjectPooler>().pooledObject);
+        platforms.UpdateFloor(level.floorList[9].transform);
+        Assert.Equal(level.floorList[9], platforms.GetComponent<ObjectPooler>().pooledObject);
     }
 
     [Fact]

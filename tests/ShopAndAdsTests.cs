@@ -35,10 +35,12 @@ public class ShopAndAdsTests
         Assert.Null(GameObject.Find("SkinsPanel"));
         Assert.Equal("60", Host.Text("StarsText"));
         Host.Click("PlayButton");
-        Engine.Run(0.5f);
-        Host.Player.transform.position = new Vector3(0, -11, 0);
-        Engine.Run(0.1f);
-        Assert.Equal(0, Host.Player.speed);
+        Engine.Run(5);
+        Host.Player.invincible = true;
+        Host.Player.starCount = 9;
+        Host.Touch(Object.FindObjectOfType<Star>(), Host.Player);
+        Assert.True(GameManager.isLevelPassed);
+        Assert.Equal(6.5f, Host.Player.speed);
     }
 
     [Fact]

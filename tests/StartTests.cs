@@ -26,6 +26,7 @@ public class StartTests
         Host.Launch(new PlayerStats { currentLevel = level });
         Assert.Equal(level.ToString(), Host.Text("CurrentLevelText"));
         Assert.Equal(menuText, Host.Text(menuGoal));
+        Assert.Single(new[] { "ScoreToWinText", "TimeToWinText", "ObstaclesToWinText" }, name => GameObject.Find(name) != null);
         Assert.Equal(hudText, Host.Text(hudGoal));
         Assert.Equal(level, Host.Saved.passingLevelCondition);
     }

@@ -297,7 +297,6 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.frameCount++;
-            Time.unscaledTime += Time.unscaledDeltaTime;
             Time.time += Time.deltaTime;
             RunStarts();
             for (fixedTime += Time.deltaTime; fixedTime >= Time.fixedDeltaTime; fixedTime -= Time.fixedDeltaTime)

@@ -15,12 +15,12 @@ namespace UnityEngine
         public static float timeScale = 1;
         public static float unscaledDeltaTime = 1 / 60f;
         public static float fixedDeltaTime = 0.02f;
-        public static float time, unscaledTime;
+        public static float time;
         public static int frameCount;
         public static float deltaTime => Engine.inFixedUpdate ? fixedDeltaTime : unscaledDeltaTime * timeScale;
     }
 
-    public enum KeyCode { None = 0, Space = 32, LeftControl = 306 }
+    public enum KeyCode { Space = 32, LeftControl = 306 }
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
     public struct Touch
@@ -53,7 +53,7 @@ namespace UnityEngine
         public static int width = 1920, height = 1080;
     }
 
-    public enum SystemLanguage { English, German, Russian }
+    public enum SystemLanguage { English, Russian }
 
     public static class Application
     {
