@@ -367,9 +367,7 @@ namespace UnityEngine
             loading = true;
             Type.GetType(name + ", Assembly-CSharp").GetMethod("Build").Invoke(null, null);
             loading = false;
-            foreach (GameObject go in scene.ToArray())
-                foreach (Behaviour b in go.components.OfType<Behaviour>().ToArray())
-                    if (go.activeInHierarchy && !b.awoken) { b.awoken = true; Call(b, "Awake"); }
+            foreach (GameObject go in scene.ToArray()) Wake(go);
             if (pendingLoad != null) pendingLoad.isDone = true;
             pendingLoad = null;
         }
