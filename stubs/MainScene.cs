@@ -185,11 +185,11 @@ public static class MainScene
         Make("knife1").AddComponent<SpriteRenderer>();
 
         GameObject audio = Make("AudioManager");
-        audio.AddComponent<AudioSource>().clip = new AudioClip { name = "menu" };
+        audio.AddComponent<AudioSource>();
         AudioManager sounds = audio.AddComponent<AudioManager>();
         foreach (FieldInfo field in typeof(AudioManager).GetFields().Where(f => f.FieldType == typeof(AudioClip)))
             field.SetValue(sounds, new AudioClip { name = field.Name });
-        Make("BackgroundAudio").AddComponent<AudioSource>().clip = new AudioClip { name = "music" };
+        Make("BackgroundAudio").AddComponent<AudioSource>();
 
         Make("AdManager").AddComponent<AdManager>();
         ads = Make("GoogleMobileAdsDemoScript").AddComponent<GoogleMobileAdsDemoScript>();

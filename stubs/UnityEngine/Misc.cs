@@ -151,7 +151,6 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         float level = 1;
-        public AudioClip clip;
         public bool isPlaying { get; private set; }
         /// <summary>Host: the clips played so far by PlayOneShot.</summary>
         public List<AudioClip> played = new List<AudioClip>();
