@@ -1,8 +1,10 @@
 // The start: a console host for the game on the stand-in engine. It puts the boot scene's Loader in
 // place, then runs frames and reads commands, one a line, until quit or the end of the input:
-// click NAME, key NAME (a KeyCode), swipe up|down, wait SECONDS, show.
+// click NAME, key NAME (a KeyCode), swipe up|down, wait SECONDS, show (texts, the player, and the stars,
+// obstacles and bonuses in the camera's view).
 using System;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -32,6 +34,9 @@ while (!quit && (line = Console.ReadLine()) != null)
         case "show":
             foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>()) Console.WriteLine(text.gameObject.name + ": " + text.text);
             foreach (Player player in UnityEngine.Object.FindObjectsOfType<Player>()) Console.WriteLine("Player at " + player.transform.position);
+            Bounds view = EnemyGenerator.OrthographicBounds();
+            foreach (Component thing in new Component[][] { UnityEngine.Object.FindObjectsOfType<Star>(), UnityEngine.Object.FindObjectsOfType<Enemy>(), UnityEngine.Object.FindObjectsOfType<Bonus>() }.SelectMany(c => c))
+                if (view.Intersects(new Bounds(thing.transform.position, default))) Console.WriteLine(thing.gameObject.name + " at " + thing.transform.position);
             break;
         case "quit":
             quit = true;

@@ -209,6 +209,7 @@ public static class MainScene
         Animator(Button("OnSkinsPanelButton", mainMenu, () => menu.OnSkinsPanel(), "skins").gameObject, true);
         Button("QuitButton", mainMenu, () => menu.Quit(), "quit");
         Button("RateButton", mainMenu, () => menu.OnSettingsRate(), "rate");
+        Button("MenuRewardedVideoButton", mainMenu, () => ads.ShowRewardedVideo(), "video");
         Transform board = Make("BordPanel", mainMenu).transform;
         Label("StarsText", board).gameObject.AddComponent<CoinsText>().isStars = true;
         Label("SaucesText", board).gameObject.AddComponent<CoinsText>();

@@ -85,8 +85,9 @@ public class ShopAndAdsTests
     public void RewardedVideoGivesTheRunsCoinsAfterADeathElseFiveStarsAndTwoSauces()
     {
         Host.Launch(new PlayerStats { isFirstTime = false });
-        Object.FindObjectOfType<GoogleMobileAdsDemoScript>().ShowRewardedVideo();
-        Assert.Equal((5, 2), (Host.Saved.stars, Host.Saved.sauces));
+        Host.Click("MenuRewardedVideoButton");
+        Engine.Frame();
+        Assert.Equal(("5", "2"), (Host.Text("StarsText"), Host.Text("SaucesText")));
         DieWithCoins();
         Host.Click("RetryButton");
         Engine.Frame();
