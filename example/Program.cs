@@ -35,7 +35,7 @@ while (!quit && (line = Console.ReadLine()) != null)
             foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>()) Console.WriteLine(text.gameObject.name + ": " + text.text);
             foreach (Player player in UnityEngine.Object.FindObjectsOfType<Player>()) Console.WriteLine("Player at " + player.transform.position);
             Bounds view = EnemyGenerator.OrthographicBounds();
-            foreach (Component thing in new Component[][] { UnityEngine.Object.FindObjectsOfType<Star>(), UnityEngine.Object.FindObjectsOfType<Enemy>(), UnityEngine.Object.FindObjectsOfType<Bonus>() }.SelectMany(c => c))
+            foreach (Component thing in UnityEngine.Object.FindObjectsOfType<Star>().Concat<Component>(UnityEngine.Object.FindObjectsOfType<Enemy>()).Concat(UnityEngine.Object.FindObjectsOfType<Bonus>()))
                 if (view.Intersects(new Bounds(thing.transform.position, default))) Console.WriteLine(thing.gameObject.name + " at " + thing.transform.position);
             break;
         case "quit":

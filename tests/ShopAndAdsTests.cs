@@ -86,7 +86,6 @@ public class ShopAndAdsTests
     {
         Host.Launch(new PlayerStats { isFirstTime = false });
         Host.Click("MenuRewardedVideoButton");
-        Engine.Frame();
         Assert.Equal(("5", "2"), (Host.Text("StarsText"), Host.Text("SaucesText")));
         DieWithCoins();
         Host.Click("RetryButton");
