@@ -177,6 +177,7 @@ public class GameManager : MonoBehaviour {
         {
             adsScript.ShowInterstitial();
             stats.deathCount = 0;
+            FileManager.SavePlayerStats(stats);
             adsScript.RequestInterstitial();
         }
     }

@@ -231,7 +231,7 @@ public class MenuManager : MonoBehaviour
 
     IEnumerator WaitAndHideTutorial1()
     {
-        yield return new WaitForSeconds(0.9f);
+        yield return new WaitForSecondsRealtime(0.9f);
         Tutorial1.SetActive(false);
     }
 

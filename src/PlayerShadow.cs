@@ -28,13 +28,14 @@ public class PlayerShadow : MonoBehaviour
         if (target == null) target = FindObjectOfType<Player>()?.transform; // a skin change replaces the player
         if (target != null) transform.position = new Vector3(target.position.x, transform.position.y, transform.position.z);
 
-        // The start of the Lerp is the scale at the last size call; with t = deltaTime*25 (about
-        // 0.42 at 60 fps), a slide from 2 gives about 3.7. Both ends are 0 until a size method
-        // runs, and y is always 1.
+        // The start of the Lerp is the current scale, so each frame moves the width a share
+        // (deltaTime*25, about 0.42 at 60 fps) of the way to the target. Both ends are 0 until a
+        // size method runs, and y is always 1.
         transform.localScale = new Vector2(
 
         Mathf.Lerp(minimum, maximum, Time.deltaTime * 25),
         Mathf.Lerp(1, 1, Time.deltaTime));
+        minimum = transform.localScale.x;
 
     }
 

@@ -12,7 +12,8 @@ public class PlayTests
         Assert.NotNull(GameObject.Find("Tutorial1"));
         Assert.Equal(0, Time.timeScale);
         Host.Click("NextTutorialButton");
-        Engine.Run(0.5f);
+        Engine.Run(1);
+        Assert.Null(GameObject.Find("Tutorial1"));
         Assert.NotNull(GameObject.Find("Tutorial2"));
         Assert.NotNull(GameObject.Find("Explosion(Clone)"));
         Host.Click("SkipTutorialButton");
@@ -79,21 +80,19 @@ public class PlayTests
         Player player = Host.Run();
         Transform shadow = GameObject.Find("PlayerShadow").transform;
         Engine.Run(0.2f);
-        Assert.Equal(1.25f, shadow.localScale.x, 2);
+        Assert.Equal(3, shadow.localScale.x, 1);
         Input.PressKey(KeyCode.Space);
-        Engine.Run(0.1f);
-        float jump = shadow.localScale.x;
-        Assert.Equal(1.25f + (4 - 1.25f) * 25 / 60, jump, 2);
+        Engine.Run(0.2f);
+        Assert.Equal(4, shadow.localScale.x, 1);
         Engine.Run(1.5f);
-        float run = shadow.localScale.x;
-        Assert.Equal(jump + (3 - jump) * 25 / 60, run, 2);
+        Assert.Equal(3, shadow.localScale.x, 1);
         Input.PressKey(KeyCode.LeftControl);
-        Engine.Run(0.1f);
-        Assert.Equal(run + (6 - run) * 25 / 60, shadow.localScale.x, 2);
+        Engine.Run(0.2f);
+        Assert.Equal(6, shadow.localScale.x, 1);
         Engine.Run(1);
-        run = shadow.localScale.x;
         Host.Touch(Object.FindObjectOfType<Bonus>(), player);
-        Assert.Equal(run + (4 - run) * 25 / 60, shadow.localScale.x, 2);
+        Engine.Run(0.1f);
+        Assert.Equal(4, shadow.localScale.x, 1);
         Assert.Equal(player.transform.position.x, shadow.position.x, 1);
     }
 

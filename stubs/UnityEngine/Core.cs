@@ -117,6 +117,12 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
+    public class WaitForSecondsRealtime
+    {
+        internal float seconds;
+        public WaitForSecondsRealtime(float time) { seconds = time; }
+    }
+
     public class AsyncOperation
     {
         public bool isDone { get; internal set; }
@@ -197,7 +203,7 @@ namespace UnityEngine
         internal static string pendingScene;
         internal static AsyncOperation pendingLoad;
         internal static bool loading, inFixedUpdate;
-        static float fixedTime;
+        static float fixedTime, realTime;
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         internal static IEnumerable<FieldInfo> Fields(Type t) =>
@@ -281,6 +287,7 @@ namespace UnityEngine
             r.wait = r.it.Current;
             r.frame = Time.frameCount;
             if (r.wait is WaitForSeconds w) r.until = Time.time + w.seconds;
+            if (r.wait is WaitForSecondsRealtime rt) r.until = realTime + rt.seconds;
             return true;
         }
 
@@ -298,6 +305,7 @@ namespace UnityEngine
         {
             Time.frameCount++;
             Time.time += Time.deltaTime;
+            realTime += Time.unscaledDeltaTime;
             RunStarts();
             for (fixedTime += Time.deltaTime; fixedTime >= Time.fixedDeltaTime; fixedTime -= Time.fixedDeltaTime)
             {
@@ -310,7 +318,7 @@ namespace UnityEngine
             foreach (Routine r in routines.ToArray())
             {
                 if (r.owner.destroyed || !r.owner.gameObject.activeInHierarchy) { routines.Remove(r); continue; }
-                if (r.frame == Time.frameCount || r.wait is WaitForSeconds && Time.time < r.until || r.wait is AsyncOperation a && !a.isDone) continue;
+                if (r.frame == Time.frameCount || r.wait is WaitForSeconds && Time.time < r.until || r.wait is WaitForSecondsRealtime && realTime < r.until || r.wait is AsyncOperation a && !a.isDone) continue;
                 if (!Step(r)) routines.Remove(r);
             }
             ForEachBehaviour("LateUpdate", b => b.started);
