@@ -79,7 +79,7 @@ public class LevelGenerator : MonoBehaviour
     public void CollectStars()
     {
         stats = FileManager.GetPlayerStatsFromFile();// не убирать 
-        player = FindObjectOfType<Player>(); // a skin change replaces the player
+        if (!player) player = FindObjectOfType<Player>(); // a skin change replaces the player
         if (player.starCount == scoreToWin + stats.currentLevel + Mathf.Floor(stats.currentLevel/2))
         {
             gameManager.EndLevel();
@@ -95,7 +95,7 @@ public class LevelGenerator : MonoBehaviour
     public void CollectBrokenObstacles()
     {
         stats = FileManager.GetPlayerStatsFromFile();// не убирать
-        player = FindObjectOfType<Player>(); // a skin change replaces the player
+        if (!player) player = FindObjectOfType<Player>(); // a skin change replaces the player
         if (player.brokenObstaclesCount == Mathf.RoundToInt(stats.currentLevel / 2) + 1)
         {
             gameManager.EndLevel();
