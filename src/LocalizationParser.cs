@@ -28,7 +28,7 @@ public class LocalizationParser : MonoBehaviour
     private void Awake()
     {
         path = Application.dataPath + "/LocalizationManager.csv";
-        ParseUnitySCVFile();
+        ParseUnityCSVFile();
     }
 
     public TextAsset csvFile;
@@ -36,7 +36,7 @@ public class LocalizationParser : MonoBehaviour
     [TextArea]
     public string s;
 
-    public void ParseUnitySCVFile()
+    public void ParseUnityCSVFile()
     {
         s = csvFile.text;
         string[] data = csvFile.text.Split(new char[] { '\n' });
@@ -55,7 +55,7 @@ public class LocalizationParser : MonoBehaviour
     }
 
 
-    public void ParseSCVFile()
+    public void ParseCSVFile()
     {
         using (StreamReader sr = new StreamReader(path, System.Text.Encoding.GetEncoding(1251)))
         {

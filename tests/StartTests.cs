@@ -84,7 +84,7 @@ public class StartTests
         var fresh = go.AddComponent<LocalizationParser>();
         fresh.csvFile = new TextAsset("");
         go.SetActive(true);
-        fresh.ParseSCVFile();
+        fresh.ParseCSVFile();
         Assert.Equal("Level failed", fresh.GetData("levelFail", Language.En));
     }
 }
