@@ -67,7 +67,7 @@ public class Enemy : MonoBehaviour
             {
                 player.AddBrokenObstacles();
 
-                GameObject _explosion = Instantiate(explosion, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation);
+                Instantiate(explosion, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation);
                 gameObject.SetActive(false);
             }
 

@@ -50,7 +50,7 @@ public class EnemyGenerator : MonoBehaviour
 
     public static Bounds OrthographicBounds() {
        Transform mCamera = Camera.main.transform;
-         float screenAspect = (float)Screen.width / (float)Screen.height;
+         float screenAspect = (float)Screen.width / Screen.height;
          float cameraHeight = Camera.main.orthographicSize * 2;
          Bounds bounds = new Bounds(
          new Vector3(mCamera.position.x, mCamera.position.y, 0), new Vector3(cameraHeight * screenAspect, cameraHeight, 0));

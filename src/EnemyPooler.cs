@@ -47,7 +47,7 @@ public class EnemyPooler : MonoBehaviour
 
     GameObject CreateObject(int i)
     {
-        GameObject go = Instantiate(pooledObjects[i]) as GameObject;
+        GameObject go = Instantiate(pooledObjects[i]);
         go.SetActive(false);
         list[i].Add(go);
         return go;
@@ -57,7 +57,7 @@ public class EnemyPooler : MonoBehaviour
     {
         for (int i = 0; i < pooledAmount; i++)
         {
-            GameObject go = Instantiate(pooledObjects[number]) as GameObject;
+            GameObject go = Instantiate(pooledObjects[number]);
             go.SetActive(false);
             if(number != 1)
             {

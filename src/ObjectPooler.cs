@@ -36,7 +36,7 @@ public class ObjectPooler : MonoBehaviour
     {
         if (pooledObject != null)
         {
-            var go = Instantiate(pooledObject) as GameObject;
+            var go = Instantiate(pooledObject);
             go.SetActive(false);
             pooledObjects.Add(go);
             return go;
@@ -49,7 +49,7 @@ public class ObjectPooler : MonoBehaviour
 
     GameObject CreateStarObject()
     {
-        var go = Instantiate(pooledObject) as GameObject;
+        var go = Instantiate(pooledObject);
         go.SetActive(false);
         pooledObjects.Add(go);
         return go;

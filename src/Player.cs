@@ -99,7 +99,7 @@ public class Player : MonoBehaviour
         if (stats.passingLevelCondition == 1)
         {
             starText = GameObject.Find("StarText").GetComponent<Text>();
-            starText.text = string.Empty + starCount + " / " + ((LevelGenerator.scoreToWin + stats.currentLevel) + Mathf.Floor((float)(stats.currentLevel / 2))).ToString();
+            starText.text = starCount + " / " + ((LevelGenerator.scoreToWin + stats.currentLevel) + Mathf.Floor(stats.currentLevel / 2)).ToString();
         }
 
         // Condition 3 is a broken-obstacle goal of level/2 + 1, with the integer division done
@@ -107,7 +107,7 @@ public class Player : MonoBehaviour
         if (stats.passingLevelCondition == 3)
         {
             brokenObstaclesText = GameObject.Find("BrokenObstaclesText").GetComponent<Text>();
-            brokenObstaclesText.text = string.Empty + brokenObstaclesCount + " / " + (Mathf.RoundToInt(stats.currentLevel / 2) + 1).ToString();
+            brokenObstaclesText.text = brokenObstaclesCount + " / " + (Mathf.RoundToInt(stats.currentLevel / 2) + 1).ToString();
         }
 
 
@@ -229,7 +229,7 @@ public class Player : MonoBehaviour
 
         if (stats.passingLevelCondition == 1)
         {
-            starText.gameObject.GetComponent<Text>().text = string.Empty + starCount + " / " + ((LevelGenerator.scoreToWin + stats.currentLevel) + Mathf.Floor((float)(stats.currentLevel / 2))).ToString();
+            starText.gameObject.GetComponent<Text>().text = starCount + " / " + ((LevelGenerator.scoreToWin + stats.currentLevel) + Mathf.Floor(stats.currentLevel / 2)).ToString();
             levelGenerator.CollectStars();
         }
 
@@ -241,7 +241,7 @@ public class Player : MonoBehaviour
 
         if (stats.passingLevelCondition == 3)
         {
-            brokenObstaclesText.gameObject.GetComponent<Text>().text = string.Empty + brokenObstaclesCount + " / " + (Mathf.RoundToInt(stats.currentLevel / 2) + 1).ToString();
+            brokenObstaclesText.gameObject.GetComponent<Text>().text = brokenObstaclesCount + " / " + (Mathf.RoundToInt(stats.currentLevel / 2) + 1).ToString();
 
             levelGenerator.CollectBrokenObstacles();
         }
@@ -327,9 +327,9 @@ public class Player : MonoBehaviour
         // then 5 again.
         speed += 3;
 
-        GameObject _bonusImage = Instantiate(bonusImage, bonusImageTransform);
+        Instantiate(bonusImage, bonusImageTransform);
 
-        GameObject timer = Instantiate(gameManager.bonusEffect, transform);
+        Instantiate(gameManager.bonusEffect, transform);
     }
 
     public void FromSpeedToNormalRun()

@@ -22,6 +22,6 @@ public class TutorialManager : MonoBehaviour
 
     public void CreateExploision()
     {
-        GameObject go = Instantiate(explosion, new Vector3(explosionPoint.transform.position.x, explosionPoint.transform.position.y, explosionPoint.transform.position.z), explosionPoint.transform.rotation);
+        Instantiate(explosion, new Vector3(explosionPoint.transform.position.x, explosionPoint.transform.position.y, explosionPoint.transform.position.z), explosionPoint.transform.rotation);
     }
 }
