@@ -14,11 +14,11 @@ public class CloudGenerator : MonoBehaviour
         pool = GetComponent<ObjectPooler>();
         player = FindObjectOfType<Player>();
         generationPoint = GameObject.Find("GenerationPoint").transform;
-        int mock = -4;
+        int offsetX = -4;
         for(int i = 0; i < 3; i++)
         {
-            CreateCloud(generationPoint.position.x + mock);
-            mock += 5;
+            CreateCloud(generationPoint.position.x + offsetX);
+            offsetX += 5;
         }
     }
 
