@@ -49,8 +49,7 @@ public class LocalizationParser : MonoBehaviour
             {
                 tValue.Add(row[j + 1]);
             }
-            LanguageData l1 = new LanguageData(tValue);
-            value.Add(l1);
+            value.Add(new LanguageData(tValue));
         }
     }
 
@@ -69,8 +68,7 @@ public class LocalizationParser : MonoBehaviour
                 {
                     tValue.Add(tUnit[i + 1]);
                 }
-                LanguageData l1 = new LanguageData(tValue);
-                value.Add(l1);
+                value.Add(new LanguageData(tValue));
             }
         }
     }
